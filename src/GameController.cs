@@ -9,6 +9,7 @@ public class GameController : MonoBehaviour
 {
     public enum eGameState
     {
+        NONE,
         COUNT_IN,
         FIGHTING,
         END_SEQUENCE,
