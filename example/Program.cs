@@ -80,6 +80,11 @@ public static class Scenes
         return lift;
     }
 
+    public static int TacosInFlight()
+    {
+        return Engine.objects.Count(o => o.name == "Taco(Clone)");
+    }
+
     static T Blank<T>(string name) where T : UnityEngine.Object, new()
     {
         return new T { name = name };
@@ -153,21 +158,23 @@ public static class Program
             }
             AudioSource.played.Clear();
 
-            GameController game = UnityEngine.Object.FindObjectOfType<GameController>();
-            if (game != null && frame % 30 == 0)
-                PrintFight(game);
+            if (frame % 30 == 0)
+                PrintFight();
         }
     }
 
-    static void PrintFight(GameController game)
+    static void PrintFight()
     {
+        GameController game = UnityEngine.Object.FindObjectOfType<GameController>();
+        if (game == null)
+            return;
         Wrestlers wrestlers = UnityEngine.Object.FindObjectOfType<Wrestlers>();
         string bars = string.Join(" ", GUI.drawn.Select(d => "bar " + d.color + " x=" + d.position.x.ToString("F0") + " w=" + d.position.width.ToString("F0")));
         Console.WriteLine("t=" + Time.time.ToString("F2") + " " + game.m_gameState
             + " countIn=" + (game.m_countInImage.enabled ? game.m_countInImage.sprite.name : "-")
             + " win=" + (game.m_winImage.enabled ? game.m_winImage.sprite.name : "-")
             + " " + bars
-            + " tacos=" + Engine.objects.Count(o => o.name == "Taco(Clone)")
+            + " tacos=" + Scenes.TacosInFlight()
             + " lift=" + Scenes.HighestLift().ToString("F4")
             + " p1=" + wrestlers.m_p1.localPosition + " p2=" + wrestlers.m_p2.localPosition);
     }

@@ -161,11 +161,11 @@ public class GameTests
         Assert.True(fromLeft > 0 && fromRight > 0);
 
         Run(1.5f);
-        Assert.Equal(tacos.Length, Engine.objects.Count(o => o.name == "Taco(Clone)"));
+        Assert.Equal(tacos.Length, Scenes.TacosInFlight());
         Assert.Equal(50.0f, m_crowd.m_p2Influence);
 
         Run(0.7f);
-        Assert.Equal(0, Engine.objects.Count(o => o.name == "Taco(Clone)"));
+        Assert.Equal(0, Scenes.TacosInFlight());
         Assert.InRange(50.0f - m_crowd.m_p2Influence, 5.0f * fromLeft, 10.0f * fromLeft);
         Assert.InRange(50.0f - m_crowd.m_p1Influence, 5.0f * fromRight, 10.0f * fromRight);
     }
