@@ -376,7 +376,7 @@ public class Crowd : MonoBehaviour
             // A taco from the left stand lowers player 2's influence when it lands.
             t.target = 2;
             t.rotSpeed = Random.Range(0.0f, m_tacoRotSpeed);
-            Quaternion rot = Quaternion.AngleAxis(Random.value * Mathf.PI * 2.0f, new Vector3(0.0f, 0.0f, 1.0f));
+            Quaternion rot = Quaternion.AngleAxis(Random.value * 360.0f, new Vector3(0.0f, 0.0f, 1.0f));
             t.t = (Instantiate(m_tacoPrefabs[Random.Range(0, m_tacoPrefabs.Length)], t.a, rot) as GameObject).transform;
             m_tacos.Add(t);
         }
@@ -392,7 +392,7 @@ public class Crowd : MonoBehaviour
             // A taco from the right stand lowers player 1's influence and spins the opposite way.
             t.target = 1;
             t.rotSpeed = -Random.Range(0.0f, m_tacoRotSpeed);
-            Quaternion rot = Quaternion.AngleAxis(Random.value * Mathf.PI * 2.0f, new Vector3(0.0f, 0.0f, 1.0f));
+            Quaternion rot = Quaternion.AngleAxis(Random.value * 360.0f, new Vector3(0.0f, 0.0f, 1.0f));
             t.t = (Instantiate(m_tacoPrefabs[Random.Range(0, m_tacoPrefabs.Length)], t.a, rot) as GameObject).transform;
             m_tacos.Add(t);
         }
