@@ -123,9 +123,8 @@ public class Wrestlers : MonoBehaviour {
 
 		case eState.WIN_MOVE_IN:
 			{
-				// d runs from 1 down to 0 as the timer drains, so the Lerp starts at the first
-				// argument... wait, Lerp(a,b,1)=b. With d falling from 1 to 0, the winner moves
-				// from its own start X to the loser's start X.
+				// d runs from 1 down to 0 as the timer drains, and Lerp(a, b, 1) is b, so the winner
+				// moves from its own start X to the loser's start X.
 				float d = m_stateTimer / m_winMoveDuration;
 				if( m_gameController.m_winner == 1 )
 				{
